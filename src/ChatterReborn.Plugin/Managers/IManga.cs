@@ -1,0 +1,6 @@
+namespace ChatterReborn.Managers;
+
+public interface IManga<I>
+{
+	string GetManagerName { set; get; }
+}
