@@ -1,0 +1,10 @@
+namespace ChatterReborn.Data;
+
+public enum VocalResponseType
+{
+    None,
+    Follow,
+    Confirmation,
+    Closing,
+    Opening
+}
