@@ -85,8 +85,6 @@ namespace Player
     public enum InventorySlot
     {
         None,
-        GearStandard,
-        GearSpecial,
         GearClass
     }
 
@@ -120,9 +118,7 @@ namespace GameData
     public enum DialogCharFilter
     {
         Woods,
-        Dauda,
-        Hackett,
-        Bishop
+        Dauda
     }
 
     public class GameDataBlockBase<T> where T : GameDataBlockBase<T>

@@ -8,7 +8,7 @@ namespace ChatterReborn.Managers;
 
 public static class ChainedPuzzleDialogManager
 {
-    private static readonly System.Collections.Generic.Dictionary<CP_Bioscan_Core, eBioscanStatus> m_lastStatus = new System.Collections.Generic.Dictionary<CP_Bioscan_Core, eBioscanStatus>();
+    private static readonly System.Collections.Generic.Dictionary<CP_Bioscan_Core, eBioscanStatus> m_lastStatus = new();
 
     public static void OnStateChangeDialog(CP_Bioscan_Core core, eBioscanStatus status, float progress, List<PlayerAgent> playersInScan, int playersMax, Il2CppStructArray<bool> reqItemStatus, bool isDropinState)
     {
