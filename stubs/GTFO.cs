@@ -107,7 +107,7 @@ namespace Player
 
     public class PlayerDialogManager
     {
-        public static PlayerDialogManager Current { get; set; } = new PlayerDialogManager();
+        public static PlayerDialogManager Current { get; } = new PlayerDialogManager();
 
         public readonly Dictionary<uint, bool[]> m_dialogDramaFilterParsed = new Dictionary<uint, bool[]>();
     }
