@@ -3,7 +3,7 @@ using ChatterReborn.Utils;
 
 namespace ChatterReborn.Managers;
 
-public abstract class BaseManagers<T> : IManga<T> where T : BaseManagers<T>, new()
+public abstract class BaseManagers<T> : IManager<T> where T : BaseManagers<T>, new()
 {
     protected static T m_current;
 

@@ -1,6 +1,6 @@
 namespace ChatterReborn.Managers;
 
-public interface IManga<I>
+public interface IManager<I>
 {
 	string GetManagerName { set; get; }
 }
