@@ -27,16 +27,16 @@ public class ModifiedDataBlockManager : BaseManagers<ModifiedDataBlockManager>
         {
             uint persistentID = dialogIDs[i];
 
-            var poof = GameDataBlockBase<PlayerDialogDataBlock>.GetBlock(persistentID);
-            if (poof != null)
+            var dialogBlock = GameDataBlockBase<PlayerDialogDataBlock>.GetBlock(persistentID);
+            if (dialogBlock != null)
             {
-                poof.tensionLimit = PlayerDialogDataBlock.DialogTensionLimit.All;
+                dialogBlock.tensionLimit = PlayerDialogDataBlock.DialogTensionLimit.All;
             }
 
             if (PlayerDialogManager.Current.m_dialogDramaFilterParsed.ContainsKey(persistentID))
             {
-                DebugLogger.Warn("Modifying DataBlock for " + dialogIDs[i]);
-                PlayerDialogManager.Current.m_dialogDramaFilterParsed[dialogIDs[i]][4] = true;
+                DebugLogger.Warn("Modifying DataBlock for " + persistentID);
+                PlayerDialogManager.Current.m_dialogDramaFilterParsed[persistentID][4] = true;
             }
         }
 
@@ -45,18 +45,18 @@ public class ModifiedDataBlockManager : BaseManagers<ModifiedDataBlockManager>
                 .ContainsKey(enemyDeadBlock.persistentID))
         {
             DebugLogger.Warn("Modifying DataBlock for " + enemyDeadBlock.persistentID);
-            var test2 = PlayerDialogManager.Current.m_dialogDramaFilterParsed[enemyDeadBlock.persistentID];
-            test2[6] = true;
-            test2[5] = true;
+            var dramaFilter = PlayerDialogManager.Current.m_dialogDramaFilterParsed[enemyDeadBlock.persistentID];
+            dramaFilter[6] = true;
+            dramaFilter[5] = true;
         }
 
-        var poofArray = new uint[] { 186, 187, 188, 189, 190, 191 };
-        foreach (var id in poofArray)
+        var anyTensionDialogIDs = new uint[] { 186, 187, 188, 189, 190, 191 };
+        foreach (var id in anyTensionDialogIDs)
         {
-            var poof = GameDataBlockBase<PlayerDialogDataBlock>.GetBlock(id);
-            if (poof != null)
+            var dialogBlock = GameDataBlockBase<PlayerDialogDataBlock>.GetBlock(id);
+            if (dialogBlock != null)
             {
-                poof.tensionLimit = PlayerDialogDataBlock.DialogTensionLimit.All;
+                dialogBlock.tensionLimit = PlayerDialogDataBlock.DialogTensionLimit.All;
             }
         }
         
