@@ -18,7 +18,7 @@ namespace ChatterReborn.Data
         Tripmine_Explosive = 139,
         Tripmine_Glue = 144,
         LongRangeFlashLight = 30,
-        HeavyFogReller = 133,
+        HeavyFogRepeller = 133,
     }
 
     public enum ePickKeyItemType : uint
